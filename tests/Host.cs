@@ -52,6 +52,17 @@ static class Host
         return script;
     }
 
+    // The white rabbit with its intro and outro texts hidden.
+    public static GameObject Rabbit(out GameObject intro, out GameObject outro)
+    {
+        var rabbit = Make("WhiteRabbit");
+        rabbit.AddComponent<Animator>();
+        rabbit.AddComponent<SpriteRenderer>();
+        var script = rabbit.AddComponent<WhiteRabbitScript>();
+        (intro, outro) = (script.textIntro, script.textOutro) = (Hidden("Intro"), Hidden("Outro"));
+        return rabbit;
+    }
+
     public static void Start()
     {
         foreach (var gameObject in Object.FindObjectsOfType<GameObject>()) gameObject.SendMessage("Start");

@@ -240,21 +240,11 @@ public class JobTests
         Assert.False(Host.Live(second));
     }
 
-    public static GameObject Rabbit(out GameObject intro, out GameObject outro)
-    {
-        var rabbit = Host.Make("WhiteRabbit");
-        rabbit.AddComponent<Animator>();
-        rabbit.AddComponent<SpriteRenderer>();
-        var script = rabbit.AddComponent<WhiteRabbitScript>();
-        (intro, outro) = (script.textIntro, script.textOutro) = (Host.Hidden("Intro"), Host.Hidden("Outro"));
-        return rabbit;
-    }
-
     [Fact]
     public void WhiteRabbitLeadsTheWay()
     {
         Host.Load("FirstLvl");
-        var rabbit = Rabbit(out var intro, out var outro);
+        var rabbit = Host.Rabbit(out var intro, out var outro);
         var bunny = Host.Bunny(rabbit, -9, -4.87f);
         Host.Start();
         Assert.Equal((-5.43f, -4.87f), (rabbit.transform.position.x, rabbit.transform.position.y));

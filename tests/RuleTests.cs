@@ -109,7 +109,7 @@ public class RuleTests
     public void WhiteRabbitWaitsInTheSecondLevelUntilTheBunnyWins()
     {
         Host.Load("SecondLvl");
-        var rabbit = JobTests.Rabbit(out var intro, out var outro);
+        var rabbit = Host.Rabbit(out var intro, out var outro);
         Host.Bunny(rabbit, -45, 3.25f);
         Host.Start();
         Assert.Equal((-41.03f, 3.25f), (rabbit.transform.position.x, rabbit.transform.position.y));
