@@ -63,16 +63,18 @@ static class Host
         return rabbit;
     }
 
-    public static void Start()
+    static void Send(string message)
     {
-        foreach (var gameObject in Object.FindObjectsOfType<GameObject>()) gameObject.SendMessage("Start");
+        foreach (var gameObject in Object.FindObjectsOfType<GameObject>()) gameObject.SendMessage(message);
     }
 
-    public static void Run(float seconds, float deltaTime = 1 / 60f)
+    public static void Start() => Send("Start");
+
+    // Runs Update at 60 frames a second.
+    public static void Run(float seconds)
     {
-        Time.deltaTime = deltaTime;
-        for (int frame = 0; frame < System.Math.Round(seconds / deltaTime); frame++)
-            foreach (var gameObject in Object.FindObjectsOfType<GameObject>()) gameObject.SendMessage("Update");
+        Time.deltaTime = 1 / 60f;
+        for (int frame = 0; frame < System.Math.Round(seconds * 60); frame++) Send("Update");
     }
 
     public static void Hit(Component bunny, GameObject thing) =>
