@@ -264,7 +264,9 @@ public class JobTests
         Host.Run(0.1f);
         Assert.True(BunnyScript.freeze);
         Assert.True(Host.Shown(outro));
-        Host.Run(6);
+        Host.Run(4);
+        Assert.False(Host.Shown(outro));
+        Host.Run(2);
         Assert.Equal((220f, 0f), (rabbit.transform.position.x, rabbit.transform.position.y));
         Assert.False(BunnyScript.freeze);
     }

@@ -96,7 +96,7 @@ public class WhiteRabbitScript : MonoBehaviour
                     {
                         anim.SetBool("Run", true);
                         anim.SetBool("SurpriseIdle", false);
-                        textIntro.GetComponent<SpriteRenderer>().enabled = false;
+                        textOutro.GetComponent<SpriteRenderer>().enabled = false;
                         transform.Translate(0.03f, 0, 0);
                     }
                     if (time >= 6.0f)
