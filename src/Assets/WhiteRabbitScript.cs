@@ -22,23 +22,23 @@ public class WhiteRabbitScript : MonoBehaviour
         print(currPos);
 
         time = 0.0f;
-        l1Pos1 = new Vector3((float)-5.43, (float)-4.87, (float)0);
-        l1Pos2 = new Vector3((float)158.46, (float)1.12, (float)0);
-        l2Pos1 = new Vector3((float)-41.03, (float)3.25, (float)0);
-        l2Pos2 = new Vector3((float)75.6, (float)3.28, (float)0);
-        offScreen = new Vector3((float)220, (float)0, (float)0);
+        l1Pos1 = new Vector3(-5.43f, -4.87f, 0);
+        l1Pos2 = new Vector3(158.46f, 1.12f, 0);
+        l2Pos1 = new Vector3(-41.03f, 3.25f, 0);
+        l2Pos2 = new Vector3(75.6f, 3.28f, 0);
+        offScreen = new Vector3(220, 0, 0);
 
         if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "FirstLvl")
         {
             currLevel = 1;
             currPos = 1;
-            this.transform.position = new Vector3((float)-5.43, (float)-4.87, (float)0);
+            this.transform.position = l1Pos1;
         }
         if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "SecondLvl")
         {
             currLevel = 2;
             currPos = 1;
-            this.transform.position = new Vector3((float)-41.03, (float)3.25, (float)0);
+            this.transform.position = l2Pos1;
         }
     }
 
