@@ -46,10 +46,10 @@ public class GeneralScript : MonoBehaviour
         scoreText.text = score.ToString();
 
         if (!BunnyScript.freeze) {
-            float y = Mathf.SmoothDamp(transform.position.x, Bunny.transform.position.x, ref xVelocity, smoothTime);
-            transform.position = new Vector3(y, transform.position.y, transform.position.z);
+            float x = Mathf.SmoothDamp(transform.position.x, Bunny.transform.position.x, ref xVelocity, smoothTime);
+            transform.position = new Vector3(x, transform.position.y, transform.position.z);
 
-            float x = Mathf.SmoothDamp(transform.position.y, Bunny.transform.position.y, ref yVelocity, smoothTime);
+            Mathf.SmoothDamp(transform.position.y, Bunny.transform.position.y, ref yVelocity, smoothTime);
             ChangeY();
         }
 
