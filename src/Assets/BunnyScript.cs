@@ -81,7 +81,7 @@ public class BunnyScript : MonoBehaviour
 
             if (velocity.x < 0)
             {
-                anim.SetFloat("Speed", (-0.1f));
+                anim.SetFloat("Speed", -0.1f);
                 gameObject.GetComponent<SpriteRenderer>().flipX = true;
             }
             else if (velocity.x > 0)
@@ -92,7 +92,7 @@ public class BunnyScript : MonoBehaviour
             velocity = new Vector3(xspeed, 0, 0);
 
             //Jump control
-            if (Input.GetKey("space") && !(freeze))
+            if (Input.GetKey("space") && !freeze)
             {
                 anim.SetBool("Jump", true);
                 anim.SetBool("Fall", false);
@@ -101,7 +101,7 @@ public class BunnyScript : MonoBehaviour
             }
         }
 
-        if ((velocity.y < -1))
+        if (velocity.y < -1)
         {
             anim.SetBool("Jump", true);
             anim.SetBool("Fall", true);
@@ -119,7 +119,7 @@ public class BunnyScript : MonoBehaviour
 
         controller.Move(velocity * Time.deltaTime);
 
-        if ((transform.parent != null))
+        if (transform.parent != null)
         {
             controller.enabled = false;
         }

@@ -70,7 +70,7 @@ public class SootScript : MonoBehaviour {
         {
             anim.SetBool("dead", true);
         }
-        else if((other.tag.Equals("Player")) && !anim.GetBool("dead"))
+        else if(other.tag.Equals("Player") && !anim.GetBool("dead"))
         {
             BunnyScript.anim.SetBool("Hurt", true);
             BunnyScript.lives--;
